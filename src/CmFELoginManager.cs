@@ -3,12 +3,10 @@ using System.Configuration;
 using System.Windows.Forms;
 using QuanoTec.Club.FileExchange;
 using QuanoTec.Common;
-using QuanoTec.Common.Log;
 using QuanoTec.DataTransfer.Common.CubeConnection;
 using QuanoTec.Mini.Authentication;
 using QuanoTec.Mini.Authentication.TwcapMiniAuthenticationWebService;
 using QuanoTec.Mini.FileExchange.Config;
-using QuanoTec.Utils;
 using QuanoTec.LoginInfo;
 
 namespace QuanoTec.Mini.FileExchange {
