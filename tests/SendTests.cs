@@ -39,6 +39,13 @@ namespace CmFE.Tests {
 				// 49 full-width characters and ".txt" make 102 Shift_JIS bytes; 48 make exactly 100 and pass.
 				list.Drop(TestSupport.NewFile(folder, new string('あ', 48) + ".txt", 1));
 				Assert.Equal(2, list.Items.Count);
+
+				foreach (ListViewItem item in list.Items) {
+					item.Selected = true;
+				}
+				form.Press("deleteAttachFileButton");
+				Assert.Empty(list.Items);
+				Assert.Equal("合計ファイルサイズ： 0KB", form.Find<FileSizeLabel>("fileSizeLabel").Text);
 			}
 		}
 
@@ -77,11 +84,8 @@ namespace CmFE.Tests {
 			using (D00010 form = new D00010())
 			using (Modals modals = new Modals()) {
 				form.Show();
-				form.PickRecipient(modals, "山田 太郎");
-				form.Find<TextBox>("subjectTextBox").Text = "見積書";
-				form.Find<TextBox>("commentTextBox").Text = "ご確認ください。";
+				form.Fill(modals, "山田 太郎", "見積書", "ご確認ください。", TestSupport.NewFile(folder, "a.txt", 3), TestSupport.NewFile(folder, "b.txt", 4));
 				form.Find<TextBox>("signatureTextBox").Text = "鈴木";
-				form.Find<ListView>("attachFileListView").Drop(TestSupport.NewFile(folder, "a.txt", 3), TestSupport.NewFile(folder, "b.txt", 4));
 				form.Press("sendButton");
 
 				Assert.Empty(modals.Messages);
@@ -103,10 +107,7 @@ namespace CmFE.Tests {
 			using (D00010 form = new D00010())
 			using (Modals modals = new Modals()) {
 				form.Show();
-				form.PickRecipient(modals, "田中 一郎");
-				form.Find<TextBox>("subjectTextBox").Text = "資料";
-				form.Find<TextBox>("commentTextBox").Text = "送ります。";
-				form.Find<ListView>("attachFileListView").Drop(TestSupport.NewFile(folder, "a.txt", 1));
+				form.Fill(modals, "田中 一郎", "資料", "送ります。", TestSupport.NewFile(folder, "a.txt", 1));
 				form.Press("sendButton");
 
 				Assert.Equal(new[] { "メールによる通知は行われませんでした。" }, modals.Messages);
@@ -119,11 +120,8 @@ namespace CmFE.Tests {
 			using (D00010 form = new D00010())
 			using (Modals modals = new Modals()) {
 				form.Show();
-				form.PickRecipient(modals, "山田 太郎");
-				form.Find<TextBox>("subjectTextBox").Text = "資料";
-				form.Find<TextBox>("commentTextBox").Text = "送ります。";
 				string path = TestSupport.NewFile(folder, "a.txt", 1);
-				form.Find<ListView>("attachFileListView").Drop(path);
+				form.Fill(modals, "山田 太郎", "資料", "送ります。", path);
 				File.Delete(path);
 				form.Press("sendButton");
 

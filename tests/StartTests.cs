@@ -64,10 +64,7 @@ namespace CmFE.Tests {
 				using (D00010 send = new D00010())
 				using (Modals modals = new Modals()) {
 					send.Show();
-					send.PickRecipient(modals, "山田 太郎");
-					send.Find<TextBox>("subjectTextBox").Text = subject;
-					send.Find<TextBox>("commentTextBox").Text = "ご確認ください。";
-					send.Find<ListView>("attachFileListView").Drop(TestSupport.NewFile(folder, subject + ".txt", 1));
+					send.Fill(modals, "山田 太郎", subject, "ご確認ください。", TestSupport.NewFile(folder, subject + ".txt", 1));
 					send.Press("sendButton");
 				}
 			}
@@ -89,6 +86,15 @@ namespace CmFE.Tests {
 
 				MenuItem(form, "showAllMenuItem").PerformClick();
 				Assert.Equal(2, list.Items.Count);
+
+				string[] reply = null;
+				modals.On<D00010>(send => {
+					reply = new[] { send.Find<TextBox>("toTextBox").Text, send.Find<TextBox>("subjectTextBox").Text };
+					send.Press("cancelButton");
+				});
+				list.Items[1].Selected = true;
+				MenuItem(form, "replyMenuItem").PerformClick();
+				Assert.Equal(new[] { "鈴木 花子", "Re:見積書" }, reply);
 
 				// Xvfb has no window manager to maximize a window, so the state stays Normal here.
 				Assert.Equal(-1, CmFEConfigManager.Instance.Config.MainFrame.State);

@@ -104,6 +104,16 @@ namespace CmFE.Tests {
 		}
 
 		/// <summary>
+		/// Fills the send dialog in: recipient, subject, comment and files.
+		/// </summary>
+		public static void Fill(this Form sendDialog, Modals modals, string recipient, string subject, string comment, params string[] files) {
+			sendDialog.PickRecipient(modals, recipient);
+			sendDialog.Find<TextBox>("subjectTextBox").Text = subject;
+			sendDialog.Find<TextBox>("commentTextBox").Text = comment;
+			sendDialog.Find<ListView>("attachFileListView").Drop(files);
+		}
+
+		/// <summary>
 		/// A file of the given size in a folder.
 		/// </summary>
 		public static string NewFile(string folder, string name, long size) {
