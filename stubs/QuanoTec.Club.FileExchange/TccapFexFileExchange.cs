@@ -10,6 +10,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using QuanoTec.Club.FileExchange.Data;
+using QuanoTec.DataTransfer.Common.CubeConnection;
 using QuanoTec.LoginInfo;
 using QuanoTec.Mini.Authentication;
 
@@ -19,6 +20,8 @@ namespace QuanoTec.Club.FileExchange {
 	/// </summary>
 	public class TccapFexFileExchange {
 		private const string PropertyFileName = "exchange.xml";
+
+		private static readonly XmlSerializer serializer = new XmlSerializer(typeof(TccapFexExchangeProperty));
 
 		private static TccapFexFileExchange instance;
 
@@ -101,7 +104,6 @@ namespace QuanoTec.Club.FileExchange {
 				throw new TccapFexInvalidSendMailException();
 			}
 			bool mailed = sendMail;
-			XmlSerializer serializer = new XmlSerializer(typeof(TccapFexExchangeProperty));
 			foreach (TccapFexUser user in toUsers) {
 				property.ExchangeId = DateTime.Now.ToString("yyyyMMddHHmmssfff") + Guid.NewGuid().ToString("N");
 				property.SendDate = DateTime.Now;
@@ -141,7 +143,7 @@ namespace QuanoTec.Club.FileExchange {
 
 		private static TccapFexExchangeProperty ReadProperty(string exchangeFolder) {
 			using (Stream stream = File.OpenRead(Path.Combine(exchangeFolder, PropertyFileName))) {
-				return (TccapFexExchangeProperty)new XmlSerializer(typeof(TccapFexExchangeProperty)).Deserialize(stream);
+				return (TccapFexExchangeProperty)serializer.Deserialize(stream);
 			}
 		}
 	}
@@ -154,9 +156,9 @@ namespace QuanoTec.Club.FileExchange {
 			return false;
 		}
 
-		public QuanoTec.DataTransfer.Common.CubeConnection.ServiceAvailabilityStatus IsAvailableTrialService(string serviceKeyName, out int restDays) {
+		public ServiceAvailabilityStatus IsAvailableTrialService(string serviceKeyName, out int restDays) {
 			restDays = 0;
-			return QuanoTec.DataTransfer.Common.CubeConnection.ServiceAvailabilityStatus.AuthorityNotGranted;
+			return ServiceAvailabilityStatus.AuthorityNotGranted;
 		}
 	}
 
