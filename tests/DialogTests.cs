@@ -59,15 +59,22 @@ namespace CmFE.Tests {
 			Assert.Equal(valid, new CmFEProxyInfo(address, "8080").CheckAddress());
 		}
 
+		/// <summary>
+		/// Enters the current, new and repeated passwords and presses OK.
+		/// </summary>
+		private static void EnterPasswords(D10030 form, string current, string newPassword, string repeated) {
+			form.Find<TextBox>("passwordTextBox").Text = current;
+			form.Find<TextBox>("newPasswordTextBox").Text = newPassword;
+			form.Find<TextBox>("repeatedPasswordTextBox").Text = repeated;
+			form.Press("okButton");
+		}
+
 		[Fact]
 		public void PasswordChangeRefusesMismatchedNewPasswordsBeforeAskingTheServer() {
 			using (D10030 form = new D10030())
 			using (Modals modals = new Modals()) {
 				form.Show();
-				form.Find<TextBox>("passwordTextBox").Text = "yamada01";
-				form.Find<TextBox>("newPasswordTextBox").Text = "newpass1";
-				form.Find<TextBox>("repeatedPasswordTextBox").Text = "newpass2";
-				form.Press("okButton");
+				EnterPasswords(form, "yamada01", "newpass1", "newpass2");
 
 				Assert.Equal(new[] { "新しいパスワードと新しいパスワード(確認)が一致しません。" }, modals.Messages);
 				Assert.Equal(new[] { "yamada01", "", "" }, new[] { form.Find<TextBox>("passwordTextBox").Text,
@@ -81,16 +88,10 @@ namespace CmFE.Tests {
 			using (D10030 form = new D10030())
 			using (Modals modals = new Modals()) {
 				form.Show();
-				form.Find<TextBox>("passwordTextBox").Text = "wrong";
-				form.Find<TextBox>("newPasswordTextBox").Text = "newpass";
-				form.Find<TextBox>("repeatedPasswordTextBox").Text = "newpass";
-				form.Press("okButton");
+				EnterPasswords(form, "wrong", "newpass", "newpass");
 				Assert.Equal("", form.Find<TextBox>("passwordTextBox").Text);
 
-				form.Find<TextBox>("passwordTextBox").Text = "yamada01";
-				form.Find<TextBox>("newPasswordTextBox").Text = "yamada01";
-				form.Find<TextBox>("repeatedPasswordTextBox").Text = "yamada01";
-				form.Press("okButton");
+				EnterPasswords(form, "yamada01", "yamada01", "yamada01");
 
 				Assert.Equal(new[] { "現在のパスワードが正しくありません。", "新しいパスワードが現在のパスワードと同じです。" }, modals.Messages);
 				Assert.Equal("yamada01", form.Find<TextBox>("passwordTextBox").Text);
@@ -104,10 +105,7 @@ namespace CmFE.Tests {
 			using (D10030 form = new D10030())
 			using (Modals modals = new Modals()) {
 				form.Show();
-				form.Find<TextBox>("passwordTextBox").Text = "yamada01";
-				form.Find<TextBox>("newPasswordTextBox").Text = "newpass";
-				form.Find<TextBox>("repeatedPasswordTextBox").Text = "newpass";
-				form.Press("okButton");
+				EnterPasswords(form, "yamada01", "newpass", "newpass");
 
 				Assert.Empty(modals.Messages);
 				Assert.Equal(DialogResult.OK, form.DialogResult);
