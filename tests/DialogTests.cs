@@ -197,6 +197,7 @@ namespace CmFE.Tests {
 			string version = typeof(D09010).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
 			using (D09010 form = new D09010()) {
 				Assert.Equal("バージョン " + version, form.Find<Label>("versionLabel").Text);
+				Assert.DoesNotContain("+", version);
 				Assert.NotNull(form.Find<PictureBox>("pictureBox").Image);
 			}
 		}
