@@ -31,7 +31,6 @@ namespace QuanoTec.Mini.FileExchange {
 			}
 			finally {
 				CmFELoginManager.Instance.LogoutExecute();
-				// Write は設定値を暗号化するため、終了時にだけ呼ぶ
 				CmFEConfigManager.Instance.Write();
 			}
 		}

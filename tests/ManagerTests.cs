@@ -28,6 +28,8 @@ namespace CmFE.Tests {
 			config.LoginInfo.LoginId = "yamada";
 			config.MainFrame.State = 2;
 			CmFEConfigManager.Instance.Write();
+			// A second save encrypts the same plain values again.
+			CmFEConfigManager.Instance.Write();
 
 			string text = File.ReadAllText(configPath);
 			foreach (string plain in new[] { "proxy.example.com", "8080", "proxyuser", "proxypass", "P0001", "yamada" }) {

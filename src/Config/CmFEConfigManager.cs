@@ -116,6 +116,7 @@ namespace QuanoTec.Mini.FileExchange.Config
                 XmlSerializer serializer = new XmlSerializer(typeof(CmFEConfigData));
                 serializer.Serialize(stream, config);
             }
+            DataDecrypterControl();
         }
 
         /// <summary>
