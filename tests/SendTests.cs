@@ -61,10 +61,20 @@ namespace CmFE.Tests {
 				form.Press("sendButton");
 				form.Find<ListView>("attachFileListView").Drop(TestSupport.NewFile(folder, "huge.bin", 100 * 1024 * 1024 + 1));
 				form.Press("sendButton");
+				// Sizes past an int: one file of 4 GB and 1 byte, and files whose total is 4 GB.
+				form.Find<ListView>("attachFileListView").Items.Clear();
+				form.Find<ListView>("attachFileListView").Drop(TestSupport.NewFile(folder, "4GB.bin", (4L << 30) + 1));
+				form.Press("sendButton");
+				form.Find<ListView>("attachFileListView").Items.Clear();
+				form.Find<ListView>("attachFileListView").Drop(TestSupport.NewFile(folder, "2GB-a.bin", int.MaxValue),
+					TestSupport.NewFile(folder, "2GB-b.bin", int.MaxValue), TestSupport.NewFile(folder, "2.bin", 2));
+				form.Press("sendButton");
 				Assert.Equal(new[] {
 					"送信先が指定されていません。",
 					"件名が入力されていません。",
 					"送信ファイルが選択されていません。",
+					"送信ファイルの合計サイズが100MBを超えています。",
+					"送信ファイルの合計サイズが100MBを超えています。",
 					"送信ファイルの合計サイズが100MBを超えています。" }, modals.Messages);
 
 				form.Find<ListView>("attachFileListView").Items.Clear();

@@ -482,7 +482,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
             fileProperty.Path = Path.GetDirectoryName(path);
             // FileInfo.Length is read outside the try below, so a missing or unreadable file
             // throws to the caller instead of showing FEMS_10540.
-            fileProperty.Size = (int)fileInfo.Length;
+            fileProperty.Size = (int)Math.Min(fileInfo.Length, int.MaxValue);
 
             //アイコンを取得してImageListに追加
             int iconIndex = -1;
@@ -610,7 +610,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
             // The limit is checked against the label's total, not the files themselves.
             // UpdateAttachFileSize must therefore run after every add or remove, or this check
             // uses a stale sum.
-            if (!TccapFexUtility.IsValidSendFileSize((int)fileSizeLabel.FileLength))
+            if (!TccapFexUtility.IsValidSendFileSize((int)Math.Min(fileSizeLabel.FileLength, int.MaxValue)))
             {
                 CmFEMessage.Show(this, CmFEMsgId.FEMS_10040);
                 attachFileListView.Focus();
