@@ -497,6 +497,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
 
                 //アイコンをImageListに追加
                 attachFileListImageList.Images.Add(icon);
+                icon.Dispose();
 
                 //アイコンのIndexを取得
                 iconIndex = attachFileListImageList.Images.Count - 1;
