@@ -66,18 +66,18 @@ namespace QuanoTec.Mini.FileExchange.Forms
                 if (replyInfo != null)
                 {
                     // 返信先を特定する
-                    TccapFexExchangeProperty exChangeProperty = TccapFexFileExchange.GetInstance().GetExchangeProperty(replyInfo.ExchangeId);
+                    TccapFexExchangeProperty exchangeProperty = TccapFexFileExchange.GetInstance().GetExchangeProperty(replyInfo.ExchangeId);
                     // ファイル送信者が自分の場合
-                    if (TccapFexFileExchange.GetInstance().IsOwner(exChangeProperty.FromUserKeyName))
+                    if (TccapFexFileExchange.GetInstance().IsOwner(exchangeProperty.FromUserKeyName))
                     {
                         // The recipient is preset only when IsOwner is true for the received
                         // item's sender key. Otherwise the recipient box stays empty and must be
                         // chosen with the refer button.
                         TccapFexUserList allUsers = TccapFexFileExchange.GetInstance().GetUserAddress();
-                        TccapFexUser toUsers = FexFileExchangeUtility.FindUser(allUsers, exChangeProperty.FromUserKeyName);
-                        if (toUsers != null)
+                        TccapFexUser toUser = FexFileExchangeUtility.FindUser(allUsers, exchangeProperty.FromUserKeyName);
+                        if (toUser != null)
                         {
-                            SetToUser(toUsers);
+                            SetToUser(toUser);
                         }
                     }
                     // MaxLength only limits typing, not text set in code, so the "Re:" prefix can
@@ -396,7 +396,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
         /// <param name="paths">Path配列</param>
         private void AddAttachFile(string[] paths)
         {
-            List<string> notAddItemList = new List<string>();
+            List<string> addPathList = new List<string>();
             List<string> sameItemNameList = new List<string>();
             List<string> hugeNameList = new List<string>();
 
@@ -409,7 +409,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
                 // Items are keyed by file name alone (Name is set to it when the item is added),
                 // so a file whose name is already listed is rejected even if it comes from another
                 // folder. Contains catches the same path given twice in one batch.
-                if (item != null || notAddItemList.Contains(path))
+                if (item != null || addPathList.Contains(path))
                 {
                     // 重複しているアイテムはAddAttachFileメソッドでは追加しない
                     sameItemNameList.Add(itemName);
@@ -431,7 +431,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
                 }
 
                 // 重複せず上限バイト数以内のものは、追加対象のパスとして保持しておく
-                notAddItemList.Add(path);
+                addPathList.Add(path);
             }
 
             // Both messages are shown before anything is added, so the user sees every rejected
@@ -455,7 +455,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
             using (new TccomScopedUpdateLock(attachFileListView))
             {
                 // 上述内容を除外したパスをリストに追加して表示する
-                foreach (string path in notAddItemList)
+                foreach (string path in addPathList)
                 {
                     // Folders pass the name checks above but are dropped here silently, with no
                     // message.
@@ -507,10 +507,10 @@ namespace QuanoTec.Mini.FileExchange.Forms
                 // ここで例外が発生した場合は、添付ファイルをリストに
                 // 追加しない。ユーザに対するエラーメッセージを出しながら
                 // ログに例外情報を出力する。
-                string LogInfo = ex.GetType().Name + " 例外発生：" + ex.Message;
+                string logInfo = ex.GetType().Name + " 例外発生：" + ex.Message;
                 TccomLog.WriteLog(GetType().Name,
                                   MethodInfo.GetCurrentMethod().Name,
-                                  LogInfo);
+                                  logInfo);
 
                 // ユーザ向けメッセージ表示
                 CmFEMessage.Show(this,
@@ -665,13 +665,13 @@ namespace QuanoTec.Mini.FileExchange.Forms
             // ユーザ情報を取得
             LoginInfo.TccapLifMiniLoginUserInfo userInfo = CmFELoginManager.Instance.MiniLoginInfo.UserInfo;
 
-            string fromUserDisplyName = userInfo.UserDisplayName;
+            string fromUserDisplayName = userInfo.UserDisplayName;
             string fromUserKeyName = userInfo.UserKeyName;
 
             // 交換情報を初期設定
-            TccapFexExchangeProperty exchangeProperties
+            TccapFexExchangeProperty exchangeProperty
                 = FexFileExchangeUtility.CreateExchangeProperty(
-                        fromUserDisplyName,
+                        fromUserDisplayName,
                         fromUserKeyName,
                         this.toTextBox.Text,
                         this.subjectTextBox.Text,
@@ -680,7 +680,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
                         ListViewUtility.ItemsTagToList<TccapFexFileProperty>(attachFileListView.Items));
 
             // ファイル送信を実行。
-            return TccapFexFileExchange.GetInstance().Send(null, toUsers, exchangeProperties, this.Handle, ref sendMail);
+            return TccapFexFileExchange.GetInstance().Send(null, toUsers, exchangeProperty, this.Handle, ref sendMail);
         }
 
         #endregion
