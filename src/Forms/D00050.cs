@@ -33,7 +33,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
         /// <summary>
         /// úRid
         /// </summary>
-        private System.Windows.Forms.GroupBox    groupBox2;
+        private System.Windows.Forms.GroupBox    dateGroupBox;
         /// <summary>
         /// Ãú
         /// </summary>
@@ -41,7 +41,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
         /// <summary>
         /// label1id
         /// </summary>
-        private System.Windows.Forms.Label    label1;
+        private System.Windows.Forms.Label    dateSeparatorLabel;
         /// <summary>
         /// ú
         /// </summary>
@@ -325,20 +325,20 @@ namespace QuanoTec.Mini.FileExchange.Forms
             this.subjectAllRadioButton = new System.Windows.Forms.RadioButton();
             this.subjectContainRadioButton = new System.Windows.Forms.RadioButton();
             this.subjectTextBox = new System.Windows.Forms.TextBox();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.dateGroupBox = new System.Windows.Forms.GroupBox();
             this.datePanel = new System.Windows.Forms.FlowLayoutPanel();
             this.dateAllRadioButton = new System.Windows.Forms.RadioButton();
             this.dateRangeRadioButton = new System.Windows.Forms.RadioButton();
             this.dateSpecificRadioButton = new System.Windows.Forms.RadioButton();
             this.toDateTimePicker = new System.Windows.Forms.DateTimePicker();
-            this.label1 = new System.Windows.Forms.Label();
+            this.dateSeparatorLabel = new System.Windows.Forms.Label();
             this.fromDateTimePicker = new System.Windows.Forms.DateTimePicker();
             this.findButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.subjectGroupBox.SuspendLayout();
             this.subjectPanel.SuspendLayout();
-            this.groupBox2.SuspendLayout();
+            this.dateGroupBox.SuspendLayout();
             this.datePanel.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -399,18 +399,18 @@ namespace QuanoTec.Mini.FileExchange.Forms
             this.subjectTextBox.TabIndex = 1;
             this.toolTip.SetToolTip(this.subjectTextBox, "検索する文字列を入力します。");
             // 
-            // groupBox2
+            // dateGroupBox
             // 
-            this.groupBox2.Controls.Add(this.datePanel);
-            this.groupBox2.Controls.Add(this.toDateTimePicker);
-            this.groupBox2.Controls.Add(this.label1);
-            this.groupBox2.Controls.Add(this.fromDateTimePicker);
-            this.groupBox2.Location = new System.Drawing.Point(12, 92);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(404, 73);
-            this.groupBox2.TabIndex = 1;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "日付指定";
+            this.dateGroupBox.Controls.Add(this.datePanel);
+            this.dateGroupBox.Controls.Add(this.toDateTimePicker);
+            this.dateGroupBox.Controls.Add(this.dateSeparatorLabel);
+            this.dateGroupBox.Controls.Add(this.fromDateTimePicker);
+            this.dateGroupBox.Location = new System.Drawing.Point(12, 92);
+            this.dateGroupBox.Name = "dateGroupBox";
+            this.dateGroupBox.Size = new System.Drawing.Size(404, 73);
+            this.dateGroupBox.TabIndex = 1;
+            this.dateGroupBox.TabStop = false;
+            this.dateGroupBox.Text = "日付指定";
             // 
             // datePanel
             // 
@@ -471,14 +471,14 @@ namespace QuanoTec.Mini.FileExchange.Forms
             this.toDateTimePicker.TabIndex = 3;
             this.toolTip.SetToolTip(this.toDateTimePicker, "検索する日付の終了日を指定します。");
             // 
-            // label1
+            // dateSeparatorLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(154, 43);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(17, 12);
-            this.label1.TabIndex = 2;
-            this.label1.Text = "～";
+            this.dateSeparatorLabel.AutoSize = true;
+            this.dateSeparatorLabel.Location = new System.Drawing.Point(154, 43);
+            this.dateSeparatorLabel.Name = "dateSeparatorLabel";
+            this.dateSeparatorLabel.Size = new System.Drawing.Size(17, 12);
+            this.dateSeparatorLabel.TabIndex = 2;
+            this.dateSeparatorLabel.Text = "～";
             // 
             // fromDateTimePicker
             // 
@@ -521,7 +521,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
             this.ClientSize = new System.Drawing.Size(429, 206);
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.findButton);
-            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.dateGroupBox);
             this.Controls.Add(this.subjectGroupBox);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
@@ -536,8 +536,8 @@ namespace QuanoTec.Mini.FileExchange.Forms
             this.subjectGroupBox.PerformLayout();
             this.subjectPanel.ResumeLayout(false);
             this.subjectPanel.PerformLayout();
-            this.groupBox2.ResumeLayout(false);
-            this.groupBox2.PerformLayout();
+            this.dateGroupBox.ResumeLayout(false);
+            this.dateGroupBox.PerformLayout();
             this.datePanel.ResumeLayout(false);
             this.datePanel.PerformLayout();
             this.ResumeLayout(false);

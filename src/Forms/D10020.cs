@@ -21,7 +21,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
         /// <summary>
         /// ネットワーク設定初期化
         /// </summary>
-        private void D00110_Load(object sender, EventArgs e)
+        private void D10020_Load(object sender, EventArgs e)
         {
             // ネットワーク設定情報を取得
             CmFEConfigDataNetworkInfo networkInfo = CmFEConfigManager.Instance.Config.NetworkInfo;
@@ -161,7 +161,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
         const int PROXY_PORT_NO_MAX = 65535;
 
         private IContainer components;
-        private GroupBox groupBox1;
+        private GroupBox grpNetworkProxy;
         private TccomNumberTextBox txtNetworkPort;
         private Label lblNetworkPassword;
         private Label lblNetworkUserId;
@@ -190,7 +190,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
         private void InitializeComponent()
         {
             this.components = new Container();
-            this.groupBox1 = new GroupBox();
+            this.grpNetworkProxy = new GroupBox();
             this.txtNetworkPort = new TccomNumberTextBox();
             this.lblNetworkPassword = new Label();
             this.lblNetworkUserId = new Label();
@@ -203,26 +203,26 @@ namespace QuanoTec.Mini.FileExchange.Forms
             this.btnCancel = new Button();
             this.btnOk = new Button();
             this.toolTip = new ToolTip(this.components);
-            this.groupBox1.SuspendLayout();
+            this.grpNetworkProxy.SuspendLayout();
             this.SuspendLayout();
             // 
-            // groupBox1
+            // grpNetworkProxy
             // 
-            this.groupBox1.Controls.Add(this.txtNetworkPort);
-            this.groupBox1.Controls.Add(this.lblNetworkPassword);
-            this.groupBox1.Controls.Add(this.lblNetworkUserId);
-            this.groupBox1.Controls.Add(this.lblNetworkPort);
-            this.groupBox1.Controls.Add(this.lblNetworkProxy);
-            this.groupBox1.Controls.Add(this.txtNetworkPassword);
-            this.groupBox1.Controls.Add(this.txtNetworkUserId);
-            this.groupBox1.Controls.Add(this.txtNetworkProxy);
-            this.groupBox1.Controls.Add(this.chkNetworkProxy);
-            this.groupBox1.Location = new Point(6, 13);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new Size(431, 82);
-            this.groupBox1.TabIndex = 1;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "                                    ";
+            this.grpNetworkProxy.Controls.Add(this.txtNetworkPort);
+            this.grpNetworkProxy.Controls.Add(this.lblNetworkPassword);
+            this.grpNetworkProxy.Controls.Add(this.lblNetworkUserId);
+            this.grpNetworkProxy.Controls.Add(this.lblNetworkPort);
+            this.grpNetworkProxy.Controls.Add(this.lblNetworkProxy);
+            this.grpNetworkProxy.Controls.Add(this.txtNetworkPassword);
+            this.grpNetworkProxy.Controls.Add(this.txtNetworkUserId);
+            this.grpNetworkProxy.Controls.Add(this.txtNetworkProxy);
+            this.grpNetworkProxy.Controls.Add(this.chkNetworkProxy);
+            this.grpNetworkProxy.Location = new Point(6, 13);
+            this.grpNetworkProxy.Name = "grpNetworkProxy";
+            this.grpNetworkProxy.Size = new Size(431, 82);
+            this.grpNetworkProxy.TabIndex = 1;
+            this.grpNetworkProxy.TabStop = false;
+            this.grpNetworkProxy.Text = "                                    ";
             // 
             // txtNetworkPort
             // 
@@ -352,7 +352,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
             this.ClientSize = new Size(457, 149);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOk);
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.grpNetworkProxy);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -360,9 +360,9 @@ namespace QuanoTec.Mini.FileExchange.Forms
             this.ShowIcon = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "ネットワーク設定";
-            this.Load += new EventHandler(this.D00110_Load);
-            this.groupBox1.ResumeLayout(false);
-            this.groupBox1.PerformLayout();
+            this.Load += new EventHandler(this.D10020_Load);
+            this.grpNetworkProxy.ResumeLayout(false);
+            this.grpNetworkProxy.PerformLayout();
             this.ResumeLayout(false);
         }
     }

@@ -120,12 +120,12 @@ namespace QuanoTec.Mini.FileExchange.Forms
         private Panel bottomPanel;
         private Button cancelButton;
         private Button okButton;
-        private Label label1;
+        private Label passwordLabel;
         private CmFETextBox passwordTextBox;
         private CmFETextBox newPasswordTextBox;
-        private Label label2;
+        private Label newPasswordLabel;
         private CmFETextBox repeatedPasswordTextBox;
-        private Label label3;
+        private Label repeatedPasswordLabel;
         private ToolTip toolTip;
 
         /// <summary>
@@ -146,9 +146,9 @@ namespace QuanoTec.Mini.FileExchange.Forms
             this.bottomPanel = new Panel();
             this.okButton = new Button();
             this.cancelButton = new Button();
-            this.label1 = new Label();
-            this.label2 = new Label();
-            this.label3 = new Label();
+            this.passwordLabel = new Label();
+            this.newPasswordLabel = new Label();
+            this.repeatedPasswordLabel = new Label();
             this.repeatedPasswordTextBox = new CmFETextBox();
             this.newPasswordTextBox = new CmFETextBox();
             this.passwordTextBox = new CmFETextBox();
@@ -190,32 +190,32 @@ namespace QuanoTec.Mini.FileExchange.Forms
             this.toolTip.SetToolTip(this.cancelButton, "設定した内容をキャンセルし、当画面を閉じます。");
             this.cancelButton.UseVisualStyleBackColor = true;
             // 
-            // label1
+            // passwordLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(12, 15);
-            this.label1.Name = "label1";
-            this.label1.Size = new Size(92, 12);
-            this.label1.TabIndex = 0;
-            this.label1.Text = "現在のパスワード：";
+            this.passwordLabel.AutoSize = true;
+            this.passwordLabel.Location = new Point(12, 15);
+            this.passwordLabel.Name = "passwordLabel";
+            this.passwordLabel.Size = new Size(92, 12);
+            this.passwordLabel.TabIndex = 0;
+            this.passwordLabel.Text = "現在のパスワード：";
             // 
-            // label2
+            // newPasswordLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new Point(12, 40);
-            this.label2.Name = "label2";
-            this.label2.Size = new Size(89, 12);
-            this.label2.TabIndex = 2;
-            this.label2.Text = "新しいパスワード：";
+            this.newPasswordLabel.AutoSize = true;
+            this.newPasswordLabel.Location = new Point(12, 40);
+            this.newPasswordLabel.Name = "newPasswordLabel";
+            this.newPasswordLabel.Size = new Size(89, 12);
+            this.newPasswordLabel.TabIndex = 2;
+            this.newPasswordLabel.Text = "新しいパスワード：";
             // 
-            // label3
+            // repeatedPasswordLabel
             // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new Point(12, 65);
-            this.label3.Name = "label3";
-            this.label3.Size = new Size(121, 12);
-            this.label3.TabIndex = 4;
-            this.label3.Text = "新しいパスワード(確認)：";
+            this.repeatedPasswordLabel.AutoSize = true;
+            this.repeatedPasswordLabel.Location = new Point(12, 65);
+            this.repeatedPasswordLabel.Name = "repeatedPasswordLabel";
+            this.repeatedPasswordLabel.Size = new Size(121, 12);
+            this.repeatedPasswordLabel.TabIndex = 4;
+            this.repeatedPasswordLabel.Text = "新しいパスワード(確認)：";
             // 
             // repeatedPasswordTextBox
             // 
@@ -261,11 +261,11 @@ namespace QuanoTec.Mini.FileExchange.Forms
             this.CancelButton = this.cancelButton;
             this.ClientSize = new Size(426, 135);
             this.Controls.Add(this.repeatedPasswordTextBox);
-            this.Controls.Add(this.label3);
+            this.Controls.Add(this.repeatedPasswordLabel);
             this.Controls.Add(this.newPasswordTextBox);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.newPasswordLabel);
             this.Controls.Add(this.passwordTextBox);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.passwordLabel);
             this.Controls.Add(this.bottomPanel);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
