@@ -96,8 +96,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
                 try
                 {
                     // 署名取得
-                    string signature = UserConfigMailInformation.GetSignature();
-                    signatureTextBox.Text = signature;
+                    signatureTextBox.Text = UserConfigMailInformation.GetSignature();
                 }
                 catch
                 {
@@ -533,9 +532,7 @@ namespace QuanoTec.Mini.FileExchange.Forms
             item.Name = fileProperty.Name;
 
             //リストビューにアイテム追加
-            ListViewItem addedItem = attachFileListView.Items.Add(item);
-
-            return addedItem;
+            return attachFileListView.Items.Add(item);
         }
 
         /// <summary>
