@@ -100,18 +100,17 @@ namespace QuanoTec.Mini.FileExchange.Config
         public void Write()
         {
             DataEncrypterControl();
-            string filePath = configFilePath;
-            if (string.IsNullOrEmpty(filePath))
+            if (string.IsNullOrEmpty(configFilePath))
             {
                 return;
             }
-            string path = Path.GetDirectoryName(filePath);
+            string path = Path.GetDirectoryName(configFilePath);
             if (!Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);
             }
             
-            using (Stream stream = File.Create(filePath))
+            using (Stream stream = File.Create(configFilePath))
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(CmFEConfigData));
                 serializer.Serialize(stream, config);
@@ -152,36 +151,29 @@ namespace QuanoTec.Mini.FileExchange.Config
         private void DataEncrypterControl()
         {
             string key = DateTime.Now.Ticks.ToString();
-            string buf;
             if (!string.IsNullOrEmpty(config.LoginInfo.ProductCd))
             {
-                buf = DataEncrypter(config.LoginInfo.ProductCd, key);
-                config.LoginInfo.ProductCd = buf;
+                config.LoginInfo.ProductCd = DataEncrypter(config.LoginInfo.ProductCd, key);
             }
             if (!string.IsNullOrEmpty(config.LoginInfo.LoginId))
             {
-                buf = DataEncrypter(config.LoginInfo.LoginId, key);
-                config.LoginInfo.LoginId = buf;
+                config.LoginInfo.LoginId = DataEncrypter(config.LoginInfo.LoginId, key);
             }
             if (!string.IsNullOrEmpty(config.NetworkInfo.Proxy))
             {
-                buf = DataEncrypter(config.NetworkInfo.Proxy, key);
-                config.NetworkInfo.Proxy = buf;
+                config.NetworkInfo.Proxy = DataEncrypter(config.NetworkInfo.Proxy, key);
             }
             if (!string.IsNullOrEmpty(config.NetworkInfo.Port))
             {
-                buf = DataEncrypter(config.NetworkInfo.Port, key);
-                config.NetworkInfo.Port = buf;
+                config.NetworkInfo.Port = DataEncrypter(config.NetworkInfo.Port, key);
             }
             if (!string.IsNullOrEmpty(config.NetworkInfo.UserId))
             {
-                buf = DataEncrypter(config.NetworkInfo.UserId, key);
-                config.NetworkInfo.UserId = buf;
+                config.NetworkInfo.UserId = DataEncrypter(config.NetworkInfo.UserId, key);
             }
             if (!string.IsNullOrEmpty(config.NetworkInfo.Password))
             {
-                buf = DataEncrypter(config.NetworkInfo.Password, key);
-                config.NetworkInfo.Password = buf;
+                config.NetworkInfo.Password = DataEncrypter(config.NetworkInfo.Password, key);
             }
 
             config.Code = key;
@@ -215,33 +207,27 @@ namespace QuanoTec.Mini.FileExchange.Config
             string key = config.Code;
             if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(config.LoginInfo.ProductCd))
             {
-                string buf = DataDecrypter(config.LoginInfo.ProductCd, key);
-                config.LoginInfo.ProductCd = buf;
+                config.LoginInfo.ProductCd = DataDecrypter(config.LoginInfo.ProductCd, key);
             }
             if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(config.LoginInfo.LoginId))
             {
-                string buf = DataDecrypter(config.LoginInfo.LoginId, key);
-                config.LoginInfo.LoginId = buf;
+                config.LoginInfo.LoginId = DataDecrypter(config.LoginInfo.LoginId, key);
             }
             if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(config.NetworkInfo.Proxy))
             {
-                string buf = DataDecrypter(config.NetworkInfo.Proxy, key);
-                config.NetworkInfo.Proxy = buf;
+                config.NetworkInfo.Proxy = DataDecrypter(config.NetworkInfo.Proxy, key);
             }
             if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(config.NetworkInfo.Port))
             {
-                string buf = DataDecrypter(config.NetworkInfo.Port, key);
-                config.NetworkInfo.Port = buf;
+                config.NetworkInfo.Port = DataDecrypter(config.NetworkInfo.Port, key);
             }
             if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(config.NetworkInfo.UserId))
             {
-                string buf = DataDecrypter(config.NetworkInfo.UserId, key);
-                config.NetworkInfo.UserId = buf;
+                config.NetworkInfo.UserId = DataDecrypter(config.NetworkInfo.UserId, key);
             }
             if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(config.NetworkInfo.Password))
             {
-                string buf = DataDecrypter(config.NetworkInfo.Password, key);
-                config.NetworkInfo.Password = buf;
+                config.NetworkInfo.Password = DataDecrypter(config.NetworkInfo.Password, key);
             }
         }
 
