@@ -253,12 +253,7 @@ namespace QuanoTec.Mini.FileExchange {
 			TimeoutType timeoutType = TimeoutType.CANCELED;
 			int remainMinute = 0;
 
-			try {
-				// Instance.Auth is this same auth object, because only one instance exists.
-				Instance.Auth.CheckLogin(out timeoutType, out remainMinute, miniLoginInfo.CubeServerInfo.AuthInfo);
-			} catch (System.Exception) {
-				throw;
-			}
+			auth.CheckLogin(out timeoutType, out remainMinute, miniLoginInfo.CubeServerInfo.AuthInfo);
 			// The timeout type from the server is discarded. Only the minutes are returned.
 			return remainMinute;
 		}
